@@ -1,0 +1,18 @@
+/*
+ * An asset type holding an icon, a title, text sections and a layout-loaded flag.
+ */
+using UnityEngine;
+
+public class Readme : ScriptableObject
+{
+    public Texture2D icon;
+    public string title;
+    public Section[] sections;
+    public bool loadedLayout;
+
+    [System.Serializable]
+    public class Section
+    {
+        public string heading, text, linkText, url;
+    }
+}
