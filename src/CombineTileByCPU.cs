@@ -83,7 +83,7 @@ public abstract class CombineTileByCPU : MonoBehaviour
                 // When no array is set yet, the decoded image becomes a new array; otherwise it
                 // goes with texIndex to AppendToTexture2DArray, and the result replaces the
                 // property.
-                var newTextures = textures ? Utils.ArrayCombinder.AppendToTexture2DArray(textures, texIndex, texture2D) : TextureArrayConvert.ConvertToTexture2DArray(texture2D);
+                var newTextures = textures ? Utils.ArrayCombinder.AppendToTexture2DArray(textures, texIndex, texture2D) : TextureArrayUtility.CreateTextureArray(new[] { texture2D });
                 material.SetTexture(id, newTextures);
             }
 
@@ -245,7 +245,7 @@ public abstract class CombineTileByCPU : MonoBehaviour
 
                         // Bilinear sampling at mip level 0 uses the same UV that passed the mesh
                         // test.
-                        Color pixelColor = meshInfo.texture.GetPixelBilinear(uv.x, uv.y, 0);
+                        Color pixelColor = meshInfo.sourceTexture.GetPixelBilinear(uv.x, uv.y, 0);
 
                         // Set the color of the pixel in the new texture
                         combinedTexture.SetPixel(xNew, yNew, pixelColor);

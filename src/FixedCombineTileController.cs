@@ -5,7 +5,6 @@
  * and a TileUniformData.
  */
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic; // 添加这一行以使用 List
 

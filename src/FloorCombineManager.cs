@@ -12,6 +12,11 @@ public class FloorCombineManager : CombineTileByCPU, IMethodHandler
 
     public static FloorCombineManager Instance { get; private set; }
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     /// <summary>
     /// UpdateMaterial takes raw tile config JSON, while setFloorTexture and getFloorTexture take a
     /// nested call envelope whose args carry currentJson and rotation; unknown names are ignored.

@@ -14,7 +14,14 @@ public partial class GameManager : MonoBehaviour
         public string managerName;
     }
 
+    private static GameManager _instance;
+
     public static GameManager Instance => _instance;
+
+    void Awake()
+    {
+        _instance = this;
+    }
 
     /// <summary>
     /// Only the first IMethodHandler component on the found object receives the call; a name that

@@ -1,5 +1,5 @@
 /*
- * Switches between the two demo scenes by index and tells the host app through NativeMessager when
+ * Switches between the two demo scenes by index and tells the host app through NativeMessgeger when
  * the view switches or quits.
  */
 using UnityEngine;
@@ -14,11 +14,11 @@ public class SceneLoader : MonoBehaviour
         // Index 0 loads TilesDemoScene; any other value, negatives included, loads Full3DScene.
         if (idx == 0)
         {
-            SceneManager.LoadScene("TilesDemoScene");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("TilesDemoScene");
         }
         else
         {
-            SceneManager.LoadScene("Full3DScene");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Full3DScene");
         }
     }
 
@@ -30,18 +30,18 @@ public class SceneLoader : MonoBehaviour
     {
         LoadScene(1);
         // LoadScene(1) picks Full3DScene before the host is told switchToNative.
-        NativeMessager.Instance.SendMessageToFlutter("switchToNative", "");
+        NativeMessgeger.Instance.SendMessageToFlutter("switchToNative", "");
     }
 
     public void UnloadNative()
     {
         Debug.Log("收到消息 - Unload NativeView");
-        SceneManager.LoadScene("TilesDemoScene");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("TilesDemoScene");
     }
 
     public void QuitNative()
     {
         Debug.Log("收到消息 - Quit NativeView");
-        NativeMessager.Instance.SendMessageToFlutter("switchBackToFlutter", "");
+        NativeMessgeger.Instance.SendMessageToFlutter("switchBackToFlutter", "");
     }
 }

@@ -8,6 +8,11 @@ public class WallCombineManager : CombineTileByCPU, IMethodHandler
 {
     public static WallCombineManager Instance { get; private set; }
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     /// <summary>
     /// UpdateMaterial takes raw tile config JSON; the set and get texture calls take a nested call
     /// envelope whose args carry currentJson and rotation. Unknown names do nothing.
