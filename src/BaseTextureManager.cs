@@ -21,5 +21,8 @@ public class BaseTextureManager : MonoBehaviour
     // 更新纹理的方法
     public void UpdateTexture(string jsonData)
     {
+        var data = JsonUtility.FromJson<TextureUpdateData>(jsonData);
+        floorMaterial.mainTexture = Base64ToTexture.ConvertBase64ToTexture(data.base64Data);
+        floorMaterial.mainTextureScale = new Vector2(data.tiling_x, data.tiling_y);
     }
 }

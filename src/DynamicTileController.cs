@@ -16,11 +16,12 @@ public class DynamicTileController : MonoBehaviour
 
     public void AddTextureConfig(Texture2D texture)
     {
-
+        if (textureConfigs == null) textureConfigs = new List<TextureConfig>();
+        textureConfigs.Add(new TextureConfig { texture = texture, scale = new Vector2(1f, 1f) });
     }
 
     public void RemoveTextureConfig(int index)
     {
-
+        textureConfigs.RemoveAt(index);
     }
 }
