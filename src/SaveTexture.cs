@@ -37,7 +37,7 @@ public class SaveTexture
         outputTexture.name = sourceTexture.name + "_Resized";
 
         // Get the "Linear" setting value of the source texture
-        bool linear = sourceTexture.isDataSRGB;
+        bool linear = !sourceTexture.isDataSRGB;
         // The render texture has the source's own size, so ReadPixels below takes the width×height
         // region from pixel (0,0) without scaling, e.g. the 1024×1024 corner of a 2048 source.
         RenderTexture renderTexture = RenderTexture.GetTemporary(sourceTexture.width, sourceTexture.height, 0, RenderTextureFormat.ARGB32, linear ? RenderTextureReadWrite.Linear : RenderTextureReadWrite.sRGB);

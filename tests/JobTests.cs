@@ -58,6 +58,18 @@ public class JobTests
         Assert.Equal(256, small.width);
         Assert.Equal(White, small.GetPixel(1, 1));
         Assert.Equal(Color.clear, small.GetPixel(2, 2));
+
+        // A mid-grey tile keeps its value, as the copy keeps the source's colour space.
+        var grey = new Texture2D(2, 2);
+        grey.SetPixels(Enumerable.Repeat(new Color(0.5f, 0.5f, 0.5f, 1), 4).ToArray());
+        var config = ConfigManager.getTestTileConfig(null);
+        config.base64Textures = new[] { System.Convert.ToBase64String(grey.EncodeToPNG()) };
+        Host.Call("FloorCombineManager", "getFloorTexture", JsonUtility.ToJson(new JsonCallParser.JsonCallConfig
+        {
+            args = JsonUtility.ToJson(new AppendTextureParam { currentJson = JsonUtility.ToJson(config) })
+        }));
+        small.LoadImage(File.ReadAllBytes($"{prefix}256.png"));
+        Assert.Equal(128 / 255f, small.GetPixel(1, 1).r);
     }
 
     [Fact]

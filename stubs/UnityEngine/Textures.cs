@@ -153,18 +153,27 @@ namespace UnityEngine
     public static class Graphics
     {
         // Fills the target by sampling the source at each target texel's centre; at the same size
-        // that is a plain copy.
+        // that is a plain copy. As in a linear colour-space project, an sRGB source is read as
+        // linear values and an sRGB target stores them encoded again, so only a mismatch of the
+        // two changes the values.
         public static void Blit(Texture source, RenderTexture dest)
         {
-            if (source.width == dest.width && source.height == dest.height)
-            {
-                Array.Copy(source.pixels, dest.pixels, dest.pixels.Length);
-                return;
-            }
+            bool sameSize = source.width == dest.width && source.height == dest.height;
             for (int y = 0; y < dest.height; y++)
                 for (int x = 0; x < dest.width; x++)
-                    dest.pixels[y * dest.width + x] = source.Bilinear((x + 0.5f) / dest.width, (y + 0.5f) / dest.height);
+                {
+                    int i = y * dest.width + x;
+                    var c = sameSize ? source.pixels[i] : source.Bilinear((x + 0.5f) / dest.width, (y + 0.5f) / dest.height);
+                    if (source.isDataSRGB != dest.isDataSRGB)
+                        c = new Color(Convert(c.r, source.isDataSRGB), Convert(c.g, source.isDataSRGB), Convert(c.b, source.isDataSRGB), c.a);
+                    dest.pixels[i] = c;
+                }
         }
+
+        // The sRGB transfer curve, decoding when toLinear is set and encoding otherwise.
+        static float Convert(float value, bool toLinear) => toLinear
+            ? (value <= 0.04045f ? value / 12.92f : (float)Math.Pow((value + 0.055f) / 1.055f, 2.4))
+            : (value <= 0.0031308f ? value * 12.92f : 1.055f * (float)Math.Pow(value, 1 / 2.4) - 0.055f);
     }
 
     public class Shader : Object
