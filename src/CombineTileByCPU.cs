@@ -48,6 +48,7 @@ public abstract class CombineTileByCPU : MonoBehaviour
         }
 
         var combinedTexture = CombineTexturesWithMesh(meshInfos, 4096, 4096);
+        meshInfos.ForEach(meshInfo => Destroy(meshInfo.sourceTexture));
 
         return combinedTexture;
     }
@@ -85,7 +86,9 @@ public abstract class CombineTileByCPU : MonoBehaviour
                 // property.
                 var newTextures = textures ? Utils.ArrayCombinder.AppendToTexture2DArray(textures, texIndex, texture2D) : TextureArrayUtility.CreateTextureArray(new[] { texture2D });
                 material.SetTexture(id, newTextures);
+                if (textures) Destroy(textures);
             }
+            Destroy(texture2D);
 
             // These scalar properties are overwritten on every pass, so with several instances the
             // material keeps the last instance's transforms; _uGlobalRotate is written only when
@@ -163,18 +166,27 @@ public abstract class CombineTileByCPU : MonoBehaviour
         // resolved against the working directory and must already exist, since File.WriteAllBytes
         // creates no folders.
         SaveTexture.SaveTextureAsPNG(clippedTexture, $"ResTexture/{id}_{nameof(FloorCombineManager)}_256.png");
+        Destroy(combinedTexture);
+        Destroy(clippedTexture);
 
         combinedTexture = CombineTexturesWithMesh(meshInfos, 2048, 2048);
         clippedTexture = SaveTexture.ResizeTexture(combinedTexture, 1024, 1024);
         SaveTexture.SaveTextureAsPNG(clippedTexture, $"ResTexture/{id}_{nameof(FloorCombineManager)}_1024.png");
+        Destroy(combinedTexture);
+        Destroy(clippedTexture);
 
         combinedTexture = CombineTexturesWithMesh(meshInfos, 4096, 4096);
         clippedTexture = SaveTexture.ResizeTexture(combinedTexture, 2048, 2048);
         SaveTexture.SaveTextureAsPNG(clippedTexture, $"ResTexture/{id}_{nameof(FloorCombineManager)}_2048.png");
+        Destroy(combinedTexture);
+        Destroy(clippedTexture);
 
         combinedTexture = CombineTexturesWithMesh(meshInfos, 4096, 4096);
         clippedTexture = SaveTexture.ResizeTexture(combinedTexture, 4096, 4096);
         SaveTexture.SaveTextureAsPNG(clippedTexture, $"ResTexture/{id}_{nameof(FloorCombineManager)}_4096.png");
+        Destroy(combinedTexture);
+        Destroy(clippedTexture);
+        meshInfos.ForEach(meshInfo => Destroy(meshInfo.sourceTexture));
     }
 
     /// <summary>

@@ -42,6 +42,7 @@ public class TextureCombiner : MonoBehaviour
 
             // 计算旋转后的贴图大小
             Texture2D rotatedTexture = RotateTexture(scaledTexture, textureInfo.rotation);
+            Destroy(scaledTexture);
 
             // 计算新的尺寸，使其与原始贴图大小一致
             int newWidth = Mathf.FloorToInt(textureInfo.texture.width * textureInfo.scale.x);
@@ -50,7 +51,9 @@ public class TextureCombiner : MonoBehaviour
             int newHeight = Mathf.FloorToInt(textureInfo.texture.height * textureInfo.scale.y);
 
             // 缩放旋转后的贴图以与原始贴图大小匹配
+            Texture2D unsizedTexture = rotatedTexture;
             rotatedTexture = ResizeTexture(rotatedTexture, newWidth, newHeight);
+            Destroy(unsizedTexture);
 
             // 计算绘制的起始位置
             Vector2 drawPosition = textureInfo.position;
@@ -69,6 +72,7 @@ public class TextureCombiner : MonoBehaviour
                     combinedTexture.SetPixel(targetX, targetY, rotatedTexture.GetPixel(x, y));
                 }
             }
+            Destroy(rotatedTexture);
         }
 
         combinedTexture.Apply();

@@ -14,7 +14,17 @@ namespace UnityEngine
     {
         public string name { get; set; }
 
-        public static implicit operator bool(Object obj) => obj is not null;
+        bool destroyed;
+
+        public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
+
+        // A destroyed object tests false, and a destroyed texture gives up its pixels.
+        public static void Destroy(Object obj)
+        {
+            if (obj is null) return;
+            obj.destroyed = true;
+            if (obj is Texture texture) texture.pixels = null;
+        }
 
         public static T FindObjectOfType<T>() where T : Object =>
             GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
