@@ -23,7 +23,7 @@ public static class HostScene
     public static void Build()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
-        new GameObject("NativeMessgeger").AddComponent<NativeMessgeger>();
+        new GameObject("NativeMessager").AddComponent<NativeMessager>();
 
         var floor = new GameObject("FloorCombineManager").AddComponent<FloorCombineManager>();
         floor.cutoutShader = TileShader();

@@ -84,7 +84,7 @@ public abstract class CombineTileByCPU : MonoBehaviour
                 // When no array is set yet, the decoded image becomes a new array; otherwise it
                 // goes with texIndex to AppendToTexture2DArray, and the result replaces the
                 // property.
-                var newTextures = textures ? Utils.ArrayCombinder.AppendToTexture2DArray(textures, texIndex, texture2D) : TextureArrayUtility.CreateTextureArray(new[] { texture2D });
+                var newTextures = textures ? Utils.ArrayCombiner.AppendToTexture2DArray(textures, texIndex, texture2D) : TextureArrayUtility.CreateTextureArray(new[] { texture2D });
                 material.SetTexture(id, newTextures);
                 if (textures) Destroy(textures);
             }
@@ -116,13 +116,13 @@ public abstract class CombineTileByCPU : MonoBehaviour
                 // With no stored array yet (null or empty), the instance's whole vSeamOffset
                 // becomes the array; after that only its first two values go with texIndex to the
                 // append helper, and _TilesSizes follows the same rule.
-                var newTextures = textures == null || textures.Length == 0 ? uniform.vSeamOffset : Utils.ArrayCombinder.AppendToFloatArray(textures, texIndex, uniform.vSeamOffset[0], uniform.vSeamOffset[1]);
+                var newTextures = textures == null || textures.Length == 0 ? uniform.vSeamOffset : Utils.ArrayCombiner.AppendToFloatArray(textures, texIndex, uniform.vSeamOffset[0], uniform.vSeamOffset[1]);
                 material.SetFloatArray("_TilesOffsetUVs", newTextures);
             }
             if (material.HasProperty("_TilesSizes"))
             {
                 var textureSizes = material.GetFloatArray("_TilesSizes");
-                var newSizes = textureSizes == null || textureSizes.Length == 0 ? uniform.vTextureSize : Utils.ArrayCombinder.AppendToFloatArray(textureSizes, texIndex, uniform.vTextureSize[0], uniform.vTextureSize[1]);
+                var newSizes = textureSizes == null || textureSizes.Length == 0 ? uniform.vTextureSize : Utils.ArrayCombiner.AppendToFloatArray(textureSizes, texIndex, uniform.vTextureSize[0], uniform.vTextureSize[1]);
                 material.SetFloatArray("_TilesSizes", newSizes);
             }
         }

@@ -17,12 +17,12 @@ public class MessageHandler
 
     public T getData<T>()
     {
-        var parsed = JsonConvert.DeserializeObject<NativeMessgeger.PayloadMessgeger>(seq);
+        var parsed = JsonConvert.DeserializeObject<NativeMessager.PayloadMessager>(seq);
         return parsed.data<T>();
     }
 
     public void send(object data)
     {
-        NativeMessgeger.Instance.SendDataToFlutter(id, name, JsonConvert.SerializeObject(data));
+        NativeMessager.Instance.SendDataToFlutter(id, name, JsonConvert.SerializeObject(data));
     }
 }

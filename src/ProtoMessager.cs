@@ -1,5 +1,5 @@
 /*
- * Names of the messages the view sends to Flutter through NativeMessgeger.CallFlutter.
+ * Names of the messages the view sends to Flutter through NativeMessager.CallFlutter.
  */
 public enum ProtoMessager
 {

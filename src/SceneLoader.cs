@@ -1,5 +1,5 @@
 /*
- * Switches between the two demo scenes by index and tells the host app through NativeMessgeger when
+ * Switches between the two demo scenes by index and tells the host app through NativeMessager when
  * the view switches or quits.
  */
 using UnityEngine;
@@ -30,7 +30,7 @@ public class SceneLoader : MonoBehaviour
     {
         LoadScene(1);
         // LoadScene(1) picks Full3DScene before the host is told switchToNative.
-        NativeMessgeger.Instance.SendMessageToFlutter("switchToNative", "");
+        NativeMessager.Instance.SendMessageToFlutter("switchToNative", "");
     }
 
     public void UnloadNative()
@@ -42,6 +42,6 @@ public class SceneLoader : MonoBehaviour
     public void QuitNative()
     {
         Debug.Log("收到消息 - Quit NativeView");
-        NativeMessgeger.Instance.SendMessageToFlutter("switchBackToFlutter", "");
+        NativeMessager.Instance.SendMessageToFlutter("switchBackToFlutter", "");
     }
 }

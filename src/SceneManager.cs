@@ -1,6 +1,6 @@
 /*
  * Loads scenes by name when the host asks, and reports the active scene name back through
- * NativeMessgeger's CallFlutter with SwitchActiveScene, both after a load and on request.
+ * NativeMessager's CallFlutter with SwitchActiveScene, both after a load and on request.
  */
 using System;
 using System.Collections;
@@ -38,7 +38,7 @@ public class SceneManager : MonoBehaviour, IMethodHandler
     void OnSceneLoaded(Scene targetScene, LoadSceneMode mode)
     {
         var sceneName = targetScene.name;
-        NativeMessgeger.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = sceneName });
+        NativeMessager.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = sceneName });
         UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
@@ -47,7 +47,7 @@ public class SceneManager : MonoBehaviour, IMethodHandler
         switch (methodName)
         {
             case "getCurrScene":
-                NativeMessgeger.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = GetCurrentSceneName() });
+                NativeMessager.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = GetCurrentSceneName() });
                 break;
             default:
                 break;

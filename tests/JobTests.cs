@@ -133,7 +133,7 @@ public class JobTests
     [Fact]
     public void MessageHandler_reads_the_payload_and_answers_with_the_same_id_and_name()
     {
-        Host.Get<NativeMessgeger>("NativeMessgeger");
+        Host.Get<NativeMessager>("NativeMessager");
         var message = MessageHandler.Deserialize("{\"id\":7,\"name\":\"load\",\"seq\":\"{\\\"data\\\":{\\\"sceneName\\\":\\\"A\\\"}}\"}");
 
         Assert.Equal("A", message.getData<SceneManager.SceneLoadData>().sceneName);

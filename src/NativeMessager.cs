@@ -1,12 +1,12 @@
 /*
  * The view's side of the Flutter bridge: each call hands one JSON message (id where given, name
- * and data) to the Flutter app. PayloadMessgeger is the payload shape of a host message's seq.
+ * and data) to the Flutter app. PayloadMessager is the payload shape of a host message's seq.
  */
 using Flutter;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-public class NativeMessgeger : SingletonMonoBehaviour<NativeMessgeger>
+public class NativeMessager : SingletonMonoBehaviour<NativeMessager>
 {
     public void SendDataToFlutter(int id, string name, string json)
     {
@@ -23,7 +23,7 @@ public class NativeMessgeger : SingletonMonoBehaviour<NativeMessgeger>
         FlutterApp.PostMessage(JsonConvert.SerializeObject(new { name = name, data = data }));
     }
 
-    public class PayloadMessgeger
+    public class PayloadMessager
     {
         [JsonProperty("data")]
         public JToken payload;

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace Utils
 {
-    public static class ArrayCombinder
+    public static class ArrayCombiner
     {
         public static Texture2DArray AppendToTexture2DArray(Texture2DArray textures, int index, Texture2D texture)
         {
