@@ -8,7 +8,6 @@
  * one transparent canvas.
  */
 using UnityEngine;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 public abstract class CombineTileByCPU : MonoBehaviour
@@ -28,19 +27,19 @@ public abstract class CombineTileByCPU : MonoBehaviour
     /// </summary>
     public Texture2D CreateTextureByAllConfigs()
     {
-        var aggragate = GetConfig();
+        var tileConfig = GetConfig();
         var meshInfos = new List<MeshTextureInfo>();
 
-        foreach (var instance in aggragate.instances)
+        foreach (var instance in tileConfig.instances)
         {
             // Config indexes are 1-based: texture 2 reads base64Textures[1] and meshidx 1 reads
             // mesh[0]; a value of 0 gives index -1 and throws.
             int texIndex = instance.texture - 1;
             int meshIndex = instance.meshidx - 1;
-            var mesh = aggragate.mesh[meshIndex].vertices;
+            var mesh = tileConfig.mesh[meshIndex].vertices;
             var uniform = instance.uniforms;
             var seg = instance.seg;
-            var texture = Base64ToTexture.ConvertBase64ToTexture(aggragate.base64Textures[texIndex]);
+            var texture = Base64ToTexture.ConvertBase64ToTexture(tileConfig.base64Textures[texIndex]);
 
             // Only element 0 of vLocalTransform and vTransform is kept, while the seam offset and
             // texture size arrays are passed whole.
@@ -58,22 +57,22 @@ public abstract class CombineTileByCPU : MonoBehaviour
         // The incoming JSON becomes the cached config first and GetConfig parses it back, so the
         // loop below works on this call's data.
         SetTileConfig(jsonContent);
-        var aggragate = GetConfig();
+        var tileConfig = GetConfig();
 
         var material = GetCurrentMaterial();
         // The shader is set before any property check, because HasProperty answers for whichever
         // shader the material holds at that moment.
         material.shader = GetCurrentShader();
 
-        foreach (var instance in aggragate.instances)
+        foreach (var instance in tileConfig.instances)
         {
             int texIndex = instance.texture - 1;
             int meshIndex = instance.meshidx - 1;
-            var mesh = aggragate.mesh[meshIndex].vertices;
+            var mesh = tileConfig.mesh[meshIndex].vertices;
             var uniform = instance.uniforms;
             var seg = instance.seg; //Update Stencil
 
-            var texture2D = Base64ToTexture.ConvertBase64ToTexture(aggragate.base64Textures[texIndex]);
+            var texture2D = Base64ToTexture.ConvertBase64ToTexture(tileConfig.base64Textures[texIndex]);
             // The texture array property is named _vTileTextures on OpenGL ES 3 and vTileTextures
             // on every other graphics API.
             var id = SystemInfo.graphicsDeviceType == UnityEngine.Rendering.GraphicsDeviceType.OpenGLES3 ? "_vTileTextures" : "vTileTextures";
@@ -112,12 +111,12 @@ public abstract class CombineTileByCPU : MonoBehaviour
             }
             if (material.HasProperty("_TilesOffsetUVs"))
             {
-                var textures = material.GetFloatArray("_TilesOffsetUVs");
+                var offsets = material.GetFloatArray("_TilesOffsetUVs");
                 // With no stored array yet (null or empty), the instance's whole vSeamOffset
                 // becomes the array; after that only its first two values go with texIndex to the
                 // append helper, and _TilesSizes follows the same rule.
-                var newTextures = textures == null || textures.Length == 0 ? uniform.vSeamOffset : Utils.ArrayCombiner.AppendToFloatArray(textures, texIndex, uniform.vSeamOffset[0], uniform.vSeamOffset[1]);
-                material.SetFloatArray("_TilesOffsetUVs", newTextures);
+                var newOffsets = offsets == null || offsets.Length == 0 ? uniform.vSeamOffset : Utils.ArrayCombiner.AppendToFloatArray(offsets, texIndex, uniform.vSeamOffset[0], uniform.vSeamOffset[1]);
+                material.SetFloatArray("_TilesOffsetUVs", newOffsets);
             }
             if (material.HasProperty("_TilesSizes"))
             {
@@ -136,18 +135,18 @@ public abstract class CombineTileByCPU : MonoBehaviour
     public void GetCombinedTexture(string jsonContent)
     {
         SetTileConfig(jsonContent);
-        var aggragate = GetConfig();
+        var tileConfig = GetConfig();
 
         var meshInfos = new List<MeshTextureInfo>();
 
-        foreach (var instance in aggragate.instances)
+        foreach (var instance in tileConfig.instances)
         {
             int texIndex = instance.texture - 1;
             int meshIndex = instance.meshidx - 1;
-            var mesh = aggragate.mesh[meshIndex].vertices;
+            var mesh = tileConfig.mesh[meshIndex].vertices;
             var uniform = instance.uniforms;
             var seg = instance.seg;
-            var texture = Base64ToTexture.ConvertBase64ToTexture(aggragate.base64Textures[texIndex]);
+            var texture = Base64ToTexture.ConvertBase64ToTexture(tileConfig.base64Textures[texIndex]);
 
             meshInfos.Add(new MeshTextureInfo(texture, mesh, uniform.vSeamOffset, uniform.vTextureSize, uniform.vLocalTransform[0], uniform.vTransform[0], seg));
         }
