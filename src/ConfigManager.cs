@@ -11,8 +11,7 @@ public class ConfigManager: MonoBehaviour
     public static JsonConfigParser.TileConfig getTestTileConfig(string configStr) {
         // Only null triggers the fallback; any other string, cached config JSON included, is
         // parsed as given.
-        var parsedConfig = JsonConfigParser.ParseJsonConfig(configStr != null ? configStr : JsonConfig.testConfig());
-        return parsedConfig;
+        return JsonConfigParser.ParseJsonConfig(configStr ?? JsonConfig.testConfig());
     }
 
     public static TexturesConfig getTestTextures() {

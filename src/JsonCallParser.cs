@@ -9,9 +9,7 @@ public class JsonCallParser {
     public static JsonCallConfig ParseJsonConfig(string jsonConfig)
     {
         // 使用 JsonUtility 类将 JSON 字符串转换为 JsonCallConfig 类的实例
-        JsonCallConfig config = JsonUtility.FromJson<JsonCallConfig>(jsonConfig);
-
-        return config;
+        return JsonUtility.FromJson<JsonCallConfig>(jsonConfig);
     }
 
     // 定义用于存储解析后的 JSON 配置的类

@@ -9,9 +9,7 @@ public class JsonCallbackParser {
     public static CallbackConfig ParseJsonConfig(string jsonConfig)
     {
         // 使用 JsonUtility 类将 JSON 字符串转换为 CallbackConfig 类的实例
-        CallbackConfig config = JsonUtility.FromJson<CallbackConfig>(jsonConfig);
-
-        return config;
+        return JsonUtility.FromJson<CallbackConfig>(jsonConfig);
     }
 
     // 定义用于存储解析后的 JSON 配置的类

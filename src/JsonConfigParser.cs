@@ -11,9 +11,7 @@ public class JsonConfigParser
     public static TileConfig ParseJsonConfig(string jsonConfig)
     {
         // 使用 JsonUtility 类将 JSON 字符串转换为 TileConfig 类的实例
-        TileConfig config = JsonUtility.FromJson<TileConfig>(jsonConfig);
-
-        return config;
+        return JsonUtility.FromJson<TileConfig>(jsonConfig);
     }
 
     [System.Serializable]

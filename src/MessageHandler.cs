@@ -17,8 +17,7 @@ public class MessageHandler
 
     public T getData<T>()
     {
-        var parsed = JsonConvert.DeserializeObject<NativeMessager.PayloadMessager>(seq);
-        return parsed.data<T>();
+        return JsonConvert.DeserializeObject<NativeMessager.PayloadMessager>(seq).data<T>();
     }
 
     public void send(object data)

@@ -22,6 +22,6 @@ public class PanoramicCamera : MonoBehaviour
 
     public void setIsDisabled(int value)
     {
-        this.enabled = value == 1 ? false : true;
+        this.enabled = value != 1;
     }
 }

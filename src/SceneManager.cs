@@ -37,8 +37,7 @@ public class SceneManager : MonoBehaviour, IMethodHandler
 
     void OnSceneLoaded(Scene targetScene, LoadSceneMode mode)
     {
-        var sceneName = targetScene.name;
-        NativeMessager.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = sceneName });
+        NativeMessager.Instance.CallFlutter(ProtoMessager.SwitchActiveScene, new { sceneName = targetScene.name });
         UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 

@@ -7,6 +7,6 @@ public class TextureOffsetDragger : MonoBehaviour
 {
     public void SetDragingDisabled(int value)
     {
-        this.enabled = value == 1 ? false : true;
+        this.enabled = value != 1;
     }
 }
