@@ -159,12 +159,13 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest)
         {
             bool sameSize = source.width == dest.width && source.height == dest.height;
+            bool convert = source.isDataSRGB != dest.isDataSRGB;
             for (int y = 0; y < dest.height; y++)
                 for (int x = 0; x < dest.width; x++)
                 {
                     int i = y * dest.width + x;
                     var c = sameSize ? source.pixels[i] : source.Bilinear((x + 0.5f) / dest.width, (y + 0.5f) / dest.height);
-                    if (source.isDataSRGB != dest.isDataSRGB)
+                    if (convert)
                         c = new Color(Convert(c.r, source.isDataSRGB), Convert(c.g, source.isDataSRGB), Convert(c.b, source.isDataSRGB), c.a);
                     dest.pixels[i] = c;
                 }
